@@ -80,7 +80,8 @@ public class MainMenuScript : MonoBehaviour
         VehicleSelectionMoney.text = "You Have " + PlayerPrefs.GetInt("Total_Points").ToString() + " points";
 
 
-        Left_Button.SetActive(false);
+        active = PlayerPrefs.GetInt("Selected_Truck");
+        Left_Button.SetActive(active > 0);
         for (int i = 0; i < Trucks.Length; i++)
         {
             Trucks[i].SetActive(false);
@@ -120,6 +121,7 @@ public class MainMenuScript : MonoBehaviour
     public void MainMenu_to_LevelSelection()
     {
         LoadingScreen46.show();
+        StartCoroutine(Play_wait());
         MainMenu_Canvas.SetActive(false);
 
         LevelSelection_Canvas.SetActive(true);
