@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The tests share PlayerPrefs, the engine's objects and standard output.
@@ -22,6 +23,17 @@ public class MenuTests
         string printed = output.ToString();
         output.GetStringBuilder().Clear();
         return printed;
+    }
+
+    // A new scene with the lines typed in, as a user would.
+    static Scene Typed(params string[] lines)
+    {
+        Scene scene = new Scene();
+        foreach (string line in lines)
+        {
+            scene.Type(line);
+        }
+        return scene;
     }
 
     static bool Overlay()
@@ -82,10 +94,8 @@ public class MenuTests
     [Fact]
     public void BrowsingShowsThePriceOfAnUnownedTruckAndSelectsAnOwnedOne()
     {
-        Scene scene = new Scene();
+        Scene scene = Typed("MainMenu_to_TruckSelection", "Right_Click");
         MainMenuScript menu = scene.Menu;
-        scene.Type("MainMenu_to_TruckSelection");
-        scene.Type("Right_Click");
         Assert.True(menu.Trucks[1].activeSelf && menu.Vehicle_Lock.activeSelf);
         Assert.Equal("Price: 200", menu.price.text);
         Assert.Equal(0, PlayerPrefs.GetInt("Selected_Truck"));
@@ -102,8 +112,7 @@ public class MenuTests
     {
         PlayerPrefs.SetInt("Selected_Truck", 1);
         PlayerPrefsX.SetBool("_VehicleLock1", true);
-        Scene scene = new Scene();
-        scene.Type("MainMenu_to_TruckSelection");
+        Scene scene = Typed("MainMenu_to_TruckSelection");
         Assert.True(scene.Menu.Trucks[1].activeSelf && scene.Menu.Left_Button.activeSelf);
         scene.Type("TruckSelection_to_MainMenu");
         Assert.Equal(1, PlayerPrefs.GetInt("Selected_Truck"));
@@ -115,11 +124,8 @@ public class MenuTests
     [Fact]
     public void BuyingDeductsThePriceAndOwnsTheTruck()
     {
-        Scene scene = new Scene();
+        Scene scene = Typed("MainMenu_to_TruckSelection", "Right_Click", "Vehicle_Lock_Click");
         MainMenuScript menu = scene.Menu;
-        scene.Type("MainMenu_to_TruckSelection");
-        scene.Type("Right_Click");
-        scene.Type("Vehicle_Lock_Click");
         Assert.True(menu.AreYouSure_Dialog.activeSelf);
         scene.Type("Vehicle_Lock_Click_YES");
         Assert.Equal(50, PlayerPrefs.GetInt("Total_Points"));
@@ -132,17 +138,13 @@ public class MenuTests
     [Fact]
     public void BuyingWithTooFewPointsOrSayingNoChangesNothing()
     {
-        Scene scene = new Scene();
+        Scene scene = Typed("MainMenu_to_TruckSelection", "Right_Click", "Right_Click", "Vehicle_Lock_Click");
         MainMenuScript menu = scene.Menu;
-        scene.Type("MainMenu_to_TruckSelection");
-        scene.Type("Right_Click");
-        scene.Type("Right_Click");
-        scene.Type("Vehicle_Lock_Click");
         Assert.True(menu.Insufficient_Money.activeSelf && !menu.AreYouSure_Dialog.activeSelf);
-        scene.Type("Insufficient_OK");
-        scene.Type("Left_Click");
-        scene.Type("Vehicle_Lock_Click");
-        scene.Type("Vehicle_Lock_Click_NO");
+        foreach (string line in new[] { "Insufficient_OK", "Left_Click", "Vehicle_Lock_Click", "Vehicle_Lock_Click_NO" })
+        {
+            scene.Type(line);
+        }
         Assert.False(menu.Insufficient_Money.activeSelf || menu.AreYouSure_Dialog.activeSelf);
         Assert.Equal(250, PlayerPrefs.GetInt("Total_Points"));
         Assert.False(PlayerPrefsX.GetBool("_VehicleLock1") || PlayerPrefsX.GetBool("_VehicleLock2"));
@@ -171,11 +173,7 @@ public class MenuTests
     [Fact]
     public void LinksOpenTheirPagesAndRatingHidesTheRateButton()
     {
-        Scene scene = new Scene();
-        Printed();
-        scene.Type("FBLike");
-        scene.Type("More");
-        scene.Type("RateUs");
+        Scene scene = Typed("FBLike", "More", "RateUs");
         Assert.Equal(3, Printed().Split("Opens https://").Length - 1);
         Assert.True(PlayerPrefs.GetInt("rateopened") > 0);
         Assert.False(scene.Menu.RateUsButton.activeSelf);
@@ -199,25 +197,22 @@ public class MenuTests
     {
         PlayerPrefs.SetInt("UnlockedLevels", 1);
         PlayerPrefs.SetInt("LevelPoints1", 30);
-        Scene scene = new Scene();
-        scene.Type("MainMenu_to_LevelSelection");
+        Scene scene = Typed("MainMenu_to_LevelSelection");
         for (int i = 0; i < 5; i++)
         {
             Transform level = scene.Levels.GetChild(i);
             Assert.Equal(i.ToString(), level.name);
             Assert.Equal(i > 1, level.GetChild(0).name == "Lock");
         }
-        Assert.Equal("", scene.Levels.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal("30", scene.Levels.GetChild(1).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("", scene.Levels.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        Assert.Equal("30", scene.Levels.GetChild(1).GetChild(0).GetComponent<Text>().text);
     }
 
     [Fact]
     public void ChoosingAnUnlockedLevelSavesItAndLoadsMainGameButALockLoadsNothing()
     {
         PlayerPrefs.SetInt("UnlockedLevels", 1);
-        Scene scene = new Scene();
-        scene.Type("MainMenu_to_LevelSelection");
-        scene.Type("wait 3");
+        Scene scene = Typed("MainMenu_to_LevelSelection", "wait 3");
         Printed();
         scene.Type("level 3");
         Assert.DoesNotContain("Loads scene", Printed());
