@@ -21,7 +21,10 @@ namespace UnityEngine
 
         public Color(float r, float g, float b)
         {
-            this.r = r; this.g = g; this.b = b; a = 1f;
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            a = 1f;
         }
     }
 
