@@ -37,11 +37,11 @@ public class MainMenuScript : MonoBehaviour
         num += 1;
         PlayerPrefs.SetInt("Entered", num);
 
-        if ((PlayerPrefs.GetInt("Entered")) % 2 == 1)
+        if (PlayerPrefs.GetInt("Entered") % 2 == 1)
         {
             UnityEngine.Advertisements.Advertisement.Show();
         }
-        if ((PlayerPrefs.GetInt("Entered")) % 3 == 2)
+        if (PlayerPrefs.GetInt("Entered") % 3 == 2)
         {
             AdmobAd.Instance().LoadInterstitialAd(false);
         }
@@ -55,7 +55,7 @@ public class MainMenuScript : MonoBehaviour
             RateUsButton.SetActive(false);
         }
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // "Paid" serves as a first-run marker. The 250 starting points are granted only while it
         // is unset, and it is set at once so the grant happens a single time.
         if (!PlayerPrefsX.GetBool("Paid"))
@@ -89,7 +89,7 @@ public class MainMenuScript : MonoBehaviour
         }
         // Vehicle 0 is always owned.
         PlayerPrefsX.SetBool("_VehicleLock0", true);
-        money.text = string.Empty + PlayerPrefs.GetInt("Total_Points").ToString();
+        money.text = PlayerPrefs.GetInt("Total_Points").ToString();
         iControls = PlayerPrefs.GetInt("_Control");
         iSoundFX = PlayerPrefs.GetInt("_SoundFX");
         iMusic = PlayerPrefs.GetInt("_Music");
