@@ -47,15 +47,15 @@ public class LevelSelectionScript : MonoBehaviour
                 {
                     // Each locked level gets a lock copy named "Lock". A click on it parses the
                     // parent level's name and loads nothing.
-                    GameObject lock23 = Instantiate(lockImage);
-                    lock23.transform.SetParent(Levels[i].transform);
-                    lock23.transform.localScale = lockImage.transform.localScale;
-                    lock23.AddComponent<LevelSelectionScript>();
-                    lock23.GetComponent<LevelSelectionScript>()._message = _message;
-                    lock23.name = "Lock";
-                    lock23.transform.localPosition = lockImage.transform.localPosition;
-                    lock23.transform.localEulerAngles = lockImage.transform.localEulerAngles;
-                    lock23.SetActive(true);
+                    GameObject levelLock = Instantiate(lockImage);
+                    levelLock.transform.SetParent(Levels[i].transform);
+                    levelLock.transform.localScale = lockImage.transform.localScale;
+                    levelLock.AddComponent<LevelSelectionScript>();
+                    levelLock.GetComponent<LevelSelectionScript>()._message = _message;
+                    levelLock.name = "Lock";
+                    levelLock.transform.localPosition = lockImage.transform.localPosition;
+                    levelLock.transform.localEulerAngles = lockImage.transform.localEulerAngles;
+                    levelLock.SetActive(true);
                 }
 
 
