@@ -108,19 +108,14 @@ public class LevelSelectionScript : MonoBehaviour
 
         if (this.gameObject.name == "Lock")
         {
-            string s = transform.parent.name.ToString();
-            int n;
-
-            n = int.Parse(transform.parent.name.ToString());
+            int n = int.Parse(transform.parent.name);
 
             once = true;
         }
         else
         {
             Debug.Log("pressed");
-            int n;
-
-            n = int.Parse(gameObject.name.ToString());
+            int n = int.Parse(gameObject.name);
             Debug.Log(n);
             LoadingScreen46.show();
             // The level is saved before the async load so the MainGame scene can read the choice.
